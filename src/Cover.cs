@@ -49,8 +49,8 @@ public class Cover : MonoBehaviour
     }
     public void OnSetting()
     {
-        // The same button opens and closes the settings panel; OnCloseSetting hides it without
-        // clearing the flag, so the next press tries to show it again.
+        // The same button opens and closes the settings panel; OnCloseSetting hides it and clears
+        // the flag, so the next press shows it again.
         if(!isSettingOpen)
         {
             isSettingOpen = true;
@@ -65,6 +65,7 @@ public class Cover : MonoBehaviour
     }
     public void OnCloseSetting()
     {
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
 
