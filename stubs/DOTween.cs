@@ -31,8 +31,9 @@ namespace DG.Tweening
         {
             set ??= begin == null ? p => { } : begin();
             elapsed += dt;
-            set(Math.Min(1, elapsed / duration));
-            if (elapsed < duration - 1e-4f)
+            bool done = elapsed >= duration - 1e-4f;
+            set(done ? 1 : elapsed / duration);
+            if (!done)
             {
                 return -1;
             }

@@ -89,30 +89,19 @@ namespace UnityEngine
 
         public static MethodInfo Method(object target, string name, int count)
         {
-            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (var t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var m = t.GetMethods(all).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == count);
-                if (m != null)
-                {
-                    return m;
-                }
-            }
-            return null;
+            return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == count);
         }
 
-        public static bool Call(object target, string name, params object[] args)
+        public static void Call(object target, string name, params object[] args)
         {
-            var m = Method(target, name, args.Length);
             try
             {
-                m?.Invoke(target, args);
+                Method(target, name, args.Length)?.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
                 ExceptionDispatchInfo.Capture(e.InnerException).Throw();
             }
-            return m != null;
         }
     }
 
@@ -380,9 +369,10 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, object> prefs = new Dictionary<string, object>();
-        public static int GetInt(string key, int defaultValue) => prefs.TryGetValue(key, out var v) ? (int)v : defaultValue;
-        public static float GetFloat(string key, float defaultValue) => prefs.TryGetValue(key, out var v) ? (float)v : defaultValue;
-        public static string GetString(string key, string defaultValue) => prefs.TryGetValue(key, out var v) ? (string)v : defaultValue;
+        static T Get<T>(string key, T defaultValue) => prefs.TryGetValue(key, out var v) ? (T)v : defaultValue;
+        public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
+        public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
+        public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public static void SetInt(string key, int value) => prefs[key] = value;
         public static void SetFloat(string key, float value) => prefs[key] = value;
         public static void SetString(string key, string value) => prefs[key] = value;
