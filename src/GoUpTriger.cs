@@ -18,14 +18,14 @@ public class GoUpTriger : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        // Keyboard shortcuts: V fades and then rides the car, C fades and gets out; the actual
-        // change happens in the fade callback.
-        if(Input.GetKeyDown(KeyCode.V))
+        // Keyboard shortcuts, only with someone in the trigger zone: V fades and then rides the car,
+        // C fades and gets out; the actual change happens in the fade callback.
+        if(havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, gameObject, "DoRide", 0);
             MasterAudio.PlaySound("Ride", 1);
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (havePeople && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1, gameObject, "DoUnRide", 0);
             MasterAudio.PlaySound("Ride", 1);

@@ -290,14 +290,14 @@ public class JobTests
         var listener = new GameObject("Listener").AddComponent<Listener>();
         NotificationCenter.DefaultCenter.AddObserver(listener, "RideCar");
         NotificationCenter.DefaultCenter.AddObserver(listener, "UnRideCar");
-        Run("key V");
+        Run("key V", "wait 1");
+        Assert.False(car.isCanUse);
+        Run("click GoUpTriger OnTriggerEnter Player", "key V");
         Assert.False(car.isCanUse);
         Run("wait 1");
         Assert.Equal((true, "RideCar"), (car.isCanUse, listener.heard));
         Run("key C", "wait 1");
         Assert.Equal((false, "RideCarUnRideCar"), (car.isCanUse, listener.heard));
-        Run("click GoUpTriger OnTriggerEnter Player");
-        Assert.True(Get<GoUpTriger>("GoUpTriger").havePeople);
         Run("click GoUpTriger OnTriggerExit Player");
         Assert.False(Get<GoUpTriger>("GoUpTriger").havePeople);
     }
