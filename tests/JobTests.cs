@@ -293,6 +293,7 @@ public class JobTests
         Run("key V", "wait 1");
         Assert.False(car.isCanUse);
         Run("click GoUpTriger OnTriggerEnter Player", "key V");
+        Assert.True(Get<GoUpTriger>("GoUpTriger").havePeople);
         Assert.False(car.isCanUse);
         Run("wait 1");
         Assert.Equal((true, "RideCar"), (car.isCanUse, listener.heard));
