@@ -156,7 +156,7 @@ public class CarParkUICtrl : MonoBehaviour
     {
         // Fill goes from 0 to 1 as nowmoney approaches totalmoney, e.g. 30 of 120 fills a quarter;
         // a totalmoney of zero gives a non-finite fill.
-        moneybar.DOFillAmount((float)nowmoney / (float)totalmoney,0.3f);
+        moneybar.DOFillAmount((float)nowmoney / totalmoney,0.3f);
         nowGetMoneytxt.text = nowmoney + "/" + totalmoney;
     }
 

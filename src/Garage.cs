@@ -307,9 +307,9 @@ public class Garage : ZallalinComponent
         }
                  
         //刷新加速度的条信息
-        float sp1 = (float)(cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd);
+        float sp1 = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
         float sp2 = cars[nowCar].speed +5* cars[nowCar].speedAdd;
-        float han1 = (float)(cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd);
+        float han1 = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
         float han2 = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
         speedLevel.value = sp1 / 70;
         speedMaxLevel.value = sp2 / 70;
