@@ -59,11 +59,11 @@ public class DancePeople : MonoBehaviour
 
             // Works out only the yaw toward the target, restores the old rotation, then turns at
             // up to 300 degrees per second so the turn is smooth and never tilts.
-            var lastRType = transform.rotation;
+            var lastRotation = transform.rotation;
             transform.forward = (walkPoints[nowPoint].position - transform.position);
-            var lastrotate = new Vector3(0, transform.eulerAngles.y, 0);
-            transform.rotation = lastRType;
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(lastrotate), 300 * Time.deltaTime);
+            var targetAngles = new Vector3(0, transform.eulerAngles.y, 0);
+            transform.rotation = lastRotation;
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(targetAngles), 300 * Time.deltaTime);
             transform.Translate(0, 0, 1 * Time.deltaTime);
             if (nowPoint == walkPoints.Length - 1)
             {

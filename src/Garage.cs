@@ -71,9 +71,9 @@ public class Garage : ZallalinComponent
         //显示所有车的显示对象
         for (int i = 0; i < cars.Count; i++)
         {
-            GameObject yy = Instantiate(Resources.Load("ShowBus/" +cars[i].toshow)) as GameObject;
-            yy.transform.SetParent(busSpace, false);
-            carShows.Add(yy);
+            GameObject carShow = Instantiate(Resources.Load("ShowBus/" +cars[i].toshow)) as GameObject;
+            carShow.transform.SetParent(busSpace, false);
+            carShows.Add(carShow);
             // Opens on the car the player last chose; nowCar stays 0 when no key matches.
             if(cars[i].Key == Main.Sington().GetUserData().nowcar)
             {
@@ -307,14 +307,14 @@ public class Garage : ZallalinComponent
         }
                  
         //刷新加速度的条信息
-        float sp1 = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
-        float sp2 = cars[nowCar].speed +5* cars[nowCar].speedAdd;
-        float han1 = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
-        float han2 = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
-        speedLevel.value = sp1 / 70;
-        speedMaxLevel.value = sp2 / 70;
-        handlLevel.value = han1 / 60;
-        handlMaxLevel.value = han2 / 60;
+        float speedNow = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
+        float speedMax = cars[nowCar].speed +5* cars[nowCar].speedAdd;
+        float handlNow = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
+        float handlMax = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
+        speedLevel.value = speedNow / 70;
+        speedMaxLevel.value = speedMax / 70;
+        handlLevel.value = handlNow / 60;
+        handlMaxLevel.value = handlMax / 60;
         //刷新水果条UI
         fruitbar.FreashIcon(cars[nowCar]);
         //刷新买车费用
