@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, run through the scenes and commands of the example.
+// Plays each screen and prop of the game through the scenes and commands of the example.
 using System;
 using System.IO;
 using GameDataEditor;
@@ -8,11 +8,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     StringWriter log = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(log);
         PlayerPrefs.DeleteAll();
